@@ -58,8 +58,7 @@ public class AudioManager : MonoBehaviour {
         }
         else
         {
-            // The warning text names PlayClipAtPoint even though this is PlayClip.
-            Debug.LogWarning("AudioManager.PlayClipAtPoint: Clip \"" + clipName + "\" not found.");
+            Debug.LogWarning("AudioManager.PlayClip: Clip \"" + clipName + "\" not found.");
         }
     }
 
@@ -74,7 +73,7 @@ public class AudioManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.LogWarning("AudioManager.PlayClipAtPoint: Clip \"" + clipName + "\" not found.");
+			Debug.LogWarning("AudioManager.PlayClipOneShot: Clip \"" + clipName + "\" not found.");
 		}
     }
 

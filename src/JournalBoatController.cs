@@ -118,10 +118,10 @@ public class JournalBoatController : MonoBehaviour
                 rightToggled = true;
                 myPageManager.PageRight();
             }
-            else
+            else if (InputManager.GetAxisRaw(Axis.LeftHorizontal) <= .5f)
             {
-                // Any frame below the threshold clears the flag, so the stick must come back
-                // before the next page.
+                // Only a frame back under the threshold clears the flag, so the stick must come
+                // back before the next page.
                 rightToggled = false;
             }
             if (InputManager.GetAxisRaw(Axis.LeftHorizontal) < -.5f && !leftToggled)
@@ -129,7 +129,7 @@ public class JournalBoatController : MonoBehaviour
                 leftToggled = true;
                 myPageManager.PageLeft();
             }
-            else
+            else if (InputManager.GetAxisRaw(Axis.LeftHorizontal) >= -.5f)
             {
                 leftToggled = false;
             }

@@ -396,7 +396,7 @@ public class MusicManager : MonoBehaviour
         }
         // The completion sound plays at full silence, at the world origin and at the effects
         // volume.
-        AudioSource.PlayClipAtPoint(chaseCompleteSound, Vector3.zero, PauseMenu.sfxVolume);
+        AudioSource.PlayClipAtPoint(chaseCompleteSound, Vector3.zero, PauseMenu.SFXVolume);
         yield break;
     }
 
@@ -407,7 +407,7 @@ public class MusicManager : MonoBehaviour
             clipVolume = Mathf.Max(0f, clipVolume - Time.deltaTime * fadeSpeed);
             yield return null;
         }
-        AudioSource.PlayClipAtPoint(chaseCompleteSound, Vector3.zero, PauseMenu.sfxVolume);
+        AudioSource.PlayClipAtPoint(chaseCompleteSound, Vector3.zero, PauseMenu.SFXVolume);
         currentClip = source.clip = newClip;
         source.Play();
         clipVolume = 0f;

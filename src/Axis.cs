@@ -1,0 +1,4 @@
+public enum Axis
+{
+    LeftHorizontal, LeftVertical, RightHorizontal, RightVertical, RightTrigger
+}

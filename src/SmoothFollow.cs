@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The camera's follow script.
+/// </summary>
+public class SmoothFollow : MonoBehaviour
+{
+}
