@@ -5,8 +5,7 @@ public class MusicTests
 {
     static MusicManager StartLevel(string level)
     {
-        Scene.Build(level);
-        Scene.Run(1 / 60f);
+        Scene.Start(level);
         return MusicManager.musicManagerSingleton;
     }
 

@@ -45,9 +45,13 @@ static class Scene
         }
     }
 
-    public static void Build(string level)
+    /// <summary>
+    /// Builds the level's scene and runs its first frame, which starts every script.
+    /// </summary>
+    public static void Start(string level)
     {
         Program.BuildScene(level);
+        Run(1 / 60f);
     }
 
     public static void Run(float seconds)
