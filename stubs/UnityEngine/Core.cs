@@ -8,16 +8,9 @@ namespace UnityEngine
     {
         public float x, y, z;
 
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
-
         public static Vector3 zero
         {
-            get { return new Vector3(0f, 0f, 0f); }
+            get { return new Vector3(); }
         }
     }
 
