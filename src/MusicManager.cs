@@ -70,6 +70,17 @@ public class MusicManager : MonoBehaviour
 
     private bool inLightHouse, aboveLightHouse;
 
+    /// <summary>
+    /// The lighthouse crossfade and the dialogue fade still running, each stopped when the next
+    /// starts, so that two fades never move clipVolume against each other.
+    /// </summary>
+    private Coroutine crossFade, dialogueFade;
+    /// <summary>
+    /// True from StartDialogue until the music is back up, so a dialogue that starts before then
+    /// keeps the volume saved before the first.
+    /// </summary>
+    private bool duckedForDialogue;
+
     void Awake()
     {
         musicManagerSingleton = this;
@@ -228,7 +239,7 @@ public class MusicManager : MonoBehaviour
         // The flags stop repeated trigger calls from restarting the crossfade every frame.
         if (!inLightHouse)
         {
-            StartCoroutine(FadeOutFadeIn(insideLightHouseMusic, insideLightHouseClipVolume));
+            crossFade = RestartFade(crossFade, FadeOutFadeIn(insideLightHouseMusic, insideLightHouseClipVolume));
         }
         inLightHouse = true;
     }
@@ -237,7 +248,7 @@ public class MusicManager : MonoBehaviour
     {
         if (!aboveLightHouse)
         {
-            StartCoroutine(FadeOutFadeIn(topOfLightHouseMusic, aboveLightHouseClipVolume));
+            crossFade = RestartFade(crossFade, FadeOutFadeIn(topOfLightHouseMusic, aboveLightHouseClipVolume));
         }
         // Going up clears inLightHouse so that entering again fades back in.
         inLightHouse = false;
@@ -249,7 +260,7 @@ public class MusicManager : MonoBehaviour
         // Music is only switched back if the player was in or above the lighthouse.
         if (aboveLightHouse || inLightHouse)
         {
-            StartCoroutine(FadeOutFadeIn(inGameMusic, overworldClipVolume));
+            crossFade = RestartFade(crossFade, FadeOutFadeIn(inGameMusic, overworldClipVolume));
         }
         inLightHouse = aboveLightHouse = false;
     }
@@ -264,17 +275,20 @@ public class MusicManager : MonoBehaviour
         Debug.Log("StartDialogue");
 
         // Saved before the duck, so EndDialogue restores the level from before dialogue began.
-        savedVolume = clipVolume;
-        // Ducking and restoring run as separate coroutines; if one starts before the other
-        // finishes, both move clipVolume in the same frames.
-        StartCoroutine(FadeOutForDialogue());
+        if (!duckedForDialogue)
+        {
+            savedVolume = clipVolume;
+        }
+        duckedForDialogue = true;
+        // Ducking stops a restore still running, and restoring a duck, so only one moves clipVolume.
+        dialogueFade = RestartFade(dialogueFade, FadeOutForDialogue());
     }
 
     public void EndDialogue()
     {
         Debug.Log("EndDialogue");
 
-        StartCoroutine(FadeInAfterDialogue());
+        dialogueFade = RestartFade(dialogueFade, FadeInAfterDialogue());
     }
 
     IEnumerator OpeningMusicCoroutine()
@@ -374,6 +388,7 @@ public class MusicManager : MonoBehaviour
             clipVolume = Mathf.Min(savedVolume, clipVolume + Time.deltaTime * fadeSpeed);
             yield return null;
         }
+        duckedForDialogue = false;
         yield break;
     }
 
@@ -425,6 +440,18 @@ public class MusicManager : MonoBehaviour
     {
 
         yield break;
+    }
+
+    /// <summary>
+    /// Stops the fade still running, if any, and starts the next in its place.
+    /// </summary>
+    Coroutine RestartFade(Coroutine running, IEnumerator fade)
+    {
+        if (running != null)
+        {
+            StopCoroutine(running);
+        }
+        return StartCoroutine(fade);
     }
 
     /// <summary>

@@ -80,6 +80,15 @@ public class MusicTests
         Assert.Equal("inGameMusic", Music);
         AssertVolume(1f);
         Assert.Equal("", Scene.Heard(() => { music.InHubArea(); Scene.Run(3f); }));
+
+        music.InLightHouse();
+        Scene.Run(3f);
+        music.InHubArea();
+        Scene.Run(1f);
+        music.AboveLightHouse();
+        Scene.Run(3f);
+        Assert.Equal("topOfLightHouseMusic", Music);
+        AssertVolume(.1f);
     }
 
     [Fact]
@@ -125,6 +134,23 @@ public class MusicTests
     public void DialogueDucksTheMusicAndRestoresItAfter()
     {
         MusicManager music = StartLevel("Hub");
+        music.StartDialogue();
+        Scene.Run(2f);
+        AssertVolume(.2f);
+        music.EndDialogue();
+        Scene.Run(2f);
+        AssertVolume(1f);
+
+        music.StartDialogue();
+        Scene.Run(.5f);
+        music.EndDialogue();
+        Scene.Run(2f);
+        AssertVolume(1f);
+
+        music.StartDialogue();
+        Scene.Run(2f);
+        music.EndDialogue();
+        Scene.Run(.5f);
         music.StartDialogue();
         Scene.Run(2f);
         AssertVolume(.2f);

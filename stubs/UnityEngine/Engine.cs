@@ -40,7 +40,7 @@ namespace UnityEngine
             }
             foreach (Coroutine coroutine in coroutines.ToArray())
             {
-                if (coroutine.frame == frameCount)
+                if (coroutine.frame == frameCount || !coroutines.Contains(coroutine))
                 {
                     continue;
                 }
@@ -61,6 +61,11 @@ namespace UnityEngine
         {
             behaviours.Clear();
             coroutines.Clear();
+        }
+
+        internal static void Stop(Coroutine coroutine)
+        {
+            coroutines.Remove(coroutine);
         }
 
         internal static void Resume(Coroutine coroutine)

@@ -82,6 +82,11 @@ namespace UnityEngine
             Engine.Resume(coroutine);
             return coroutine;
         }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.Stop(routine);
+        }
     }
 
     public sealed class Coroutine
