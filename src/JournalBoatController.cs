@@ -29,17 +29,14 @@ public class JournalBoatController : MonoBehaviour
     /// </summary>
     public JournalBoatController()
     {
-        System.Collections.Generic.Dictionary<string, int> pn =
-          new System.Collections.Generic.Dictionary<string, int>();
-        pn.Add("MainMenuIGF", 0);
-        pn.Add("BalancingRock", 4);
-        pn.Add("StonePillars", 2);
-        pn.Add("Hub", 2);
-        pn.Add("TwoBehemoths", 4);
-        pn.Add("DrowningMan", 6);
-        pn.Add("Village", 6);
-
-        pageNums = pn;
+        pageNums = new System.Collections.Generic.Dictionary<string, int>();
+        pageNums.Add("MainMenuIGF", 0);
+        pageNums.Add("BalancingRock", 4);
+        pageNums.Add("StonePillars", 2);
+        pageNums.Add("Hub", 2);
+        pageNums.Add("TwoBehemoths", 4);
+        pageNums.Add("DrowningMan", 6);
+        pageNums.Add("Village", 6);
     }
 
     public bool Active
